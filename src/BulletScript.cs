@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class BulletScript : MonoBehaviour 
+{
+	void OnTriggerEnter2D(Collider2D collision)
+	{
+		if(collision.GetComponent<Collider2D>().name == "ball")
+		{
+			GameObject.Find("ball").GetComponent<BallControls>().hurt();
+        } else if(collision.gameObject.tag == Constants.TRANSPARENT_BLOCK) {
+			collision.gameObject.GetComponent<transparentblock>().Reveal();
+		}
+		// Bullet is removed on any trigger contact, not only the ball.
+		Destroy(gameObject);
+	}
+}

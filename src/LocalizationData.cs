@@ -1,0 +1,7 @@
+using System;
+
+//LocalizationData
+[Serializable]
+public class LocalizationData {
+	public LocalizationItem[] items;		//Items of the localization data
+}

@@ -1,0 +1,15 @@
+namespace Moments
+{
+using UnityEngine;
+
+public sealed class MinAttribute : PropertyAttribute
+{
+    public readonly float min;
+
+    public MinAttribute(float min)
+    {
+        this.min = min;
+    }
+
+} 
+} // \namespace Moments

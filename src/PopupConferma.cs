@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Confirmation popup for erasing all progress.
+/// </summary>
+public class PopupConferma : MonoBehaviour
+{
+    public void ButtonYes()
+    {
+        StorageControl.instance.ResetAllData();
+        gameObject.SetActive(false);
+    }
+
+    public void ButtonNo()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PopupMoreStars : MonoBehaviour {
+	
+	public void Exit(){
+		gameObject.SetActive (false);
+	}
+
+	public void GoToStore(){
+		SceneManager.LoadScene ("Store");
+	}
+}

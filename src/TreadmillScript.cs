@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class TreadmillScript : MonoBehaviour {
+
+	public int playerForce = 800;
+	public int othersForce = 500;
+	public bool isLeft = true;
+
+	private int force;
+	
+	private void OnCollisionStay2D (Collision2D collision){
+
+		if( collision.gameObject.name == "ball" ){
+			force = playerForce;
+		}else{
+			force = othersForce;
+		}
+
+		float MarginY = collision.gameObject.transform.position.y;
+
+		// This cast assumes the collider is a BoxCollider2D.
+		float heightBumper = ((BoxCollider2D)GetComponent<Collider2D>()).size.y;
+		
+		// Force applies only when the object's centre is at least 0.19 above transform y plus half
+		// the box height, so side or underside contact is ignored.
+		if (MarginY - .19f >= transform.position.y + heightBumper/2){
+			if(isLeft)
+				collision.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.left * force );
+			else 
+				collision.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.right * force );
+
+			MusicManager.getInstance().PlaySingle(MusicManager.getInstance().treadmill);
+		}
+
+	}
+}
