@@ -92,7 +92,7 @@ public class LevelControl : MonoBehaviour {
 	/// A full reset reloads saved data and drops the checkpoint, while a partial reset needs
 	/// SaveTempLevelData to have run first.
 	/// </summary>
-	public void ResetLevelData(bool totalReset){
+	public void ResetLevelData(bool totalReset = false){
 		if (totalReset) {
 			levelData = playerData.GetCurrentLevelData();
 			DiscardTempLevelData();
