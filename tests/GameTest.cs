@@ -40,6 +40,17 @@ public abstract class GameTest : IDisposable
 		return StorageControl.instance.playerData;
 	}
 
+	/// <summary>What the scripts write to the log while the action runs.</summary>
+	protected static string Logged(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	protected void Load(string name)
 	{
 		SceneManager.LoadScene(name);
@@ -50,6 +61,7 @@ public abstract class GameTest : IDisposable
 	protected HostScenes.Level Level(int n = 1)
 	{
 		if (StorageControl.instance == null) Storage();
+		StorageControl.instance.playerData.playingLevel = n;
 		Load(Scenes.LEVEL + n);
 		HostScenes.Level level = HostScenes.MakeLevel();
 		HostScenes.Play(level, 2);

@@ -106,7 +106,7 @@ namespace UnityEngine
 
 		internal static void Touch(GameObject a, GameObject b)
 		{
-			if (contacts.Any(c => (c.a == a && c.b == b) || (c.a == b && c.b == a))) return;
+			if (!a.activeInHierarchy || !b.activeInHierarchy || contacts.Any(c => (c.a == a && c.b == b) || (c.a == b && c.b == a))) return;
 			Contact contact = new Contact { a = a, b = b, ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>() };
 			contact.trigger = contact.ca.isTrigger || contact.cb.isTrigger;
 			contacts.Add(contact);

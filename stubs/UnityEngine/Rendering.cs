@@ -25,10 +25,25 @@ namespace UnityEngine
 	public class TrailRenderer : Renderer
 	{
 		public bool emitting = true;
+		public float minVertexDistance = 0.1f;
 		[System.NonSerialized] List<Vector3> points = new List<Vector3>();
+		[System.NonSerialized] Vector3? last;
 		public int positionCount { get { return points.Count; } }
-		public void Clear() { points.Clear(); }
-		internal override void EngineUpdate() { if (emitting && enabled) points.Add(transform.position); }
+
+		public void Clear()
+		{
+			points.Clear();
+			last = transform.position;
+		}
+
+		// Adds a point each time the object has moved minVertexDistance since the last one.
+		internal override void EngineUpdate()
+		{
+			if (last == null) last = transform.position;
+			if (!emitting || !enabled || (last.Value - transform.position).magnitude < minVertexDistance) return;
+			points.Add(transform.position);
+			last = transform.position;
+		}
 	}
 
 	public class Light : Behaviour
