@@ -15,9 +15,7 @@ public class PopupFeedback : MonoBehaviour {
 
 	public void Send(){
 		string msg = textFeedback.text;
-		// Split never returns an empty array, so an empty message still becomes one token and is
-		// sent.
-		string[] tokens = msg.Split(' ');
+		string[] tokens = msg.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 
 		if (tokens.Length == 0) {	
 			Cancel ();

@@ -23,6 +23,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToList()) DeactivateTree(go);
 			foreach (GameObject go in objects.ToArray()) MarkDestroyed(go);
 			objects.Clear();
 			invokes.Clear();
