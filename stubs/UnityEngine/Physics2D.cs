@@ -86,7 +86,7 @@ namespace UnityEngine
 		}
 	}
 
-	public struct JointMotor2D { public float motorSpeed; public float maxMotorTorque; }
+	public struct JointMotor2D { public float motorSpeed; }
 	public class HingeJoint2D : Behaviour { public JointMotor2D motor; }
 
 	public class Collision2D

@@ -25,7 +25,7 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Transform parent { get { return parentTransform; } }
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
+		internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 
 		public void SetParent(Transform newParent)
