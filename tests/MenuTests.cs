@@ -207,10 +207,15 @@ public class MenuTests : GameTest
 		Language language = new GameObject().AddComponent<Language>();
 		language.ChangeLanguage("it.json");
 		Assert.Equal("Livello", LocalizationManager.GetInstance().GetLocalizedValue("level"));
+		Assert.Equal("it.json", PlayerPrefs.GetString(Constants.LANGUAGE));
 		language.GoToSettings();
+		Host.Frame();
+		Assert.Equal(Scenes.SETTINGS, scene);
+
+		// A missing file leaves no texts and keeps the saved choice, which the next start reads back.
 		Host.Start(folder);
-		LocalizationManager.GetInstance().SetLanguage("en.json");
-		PlayerPrefs.SetString(Constants.LANGUAGE, "it.json");
+		LocalizationManager.GetInstance().SetLanguage("missing.json");
+		Assert.Equal("", LocalizationManager.GetInstance().GetLocalizedValue("level"));
 		StartUp();
 		Assert.Equal("Livello", LocalizationManager.GetInstance().GetLocalizedValue("level"));
 	}
@@ -340,7 +345,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J18_SendJson()
+	public async System.Threading.Tasks.Task J18_SendJson()
 	{
 		Storage().totalCoins = 77;
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -350,7 +355,7 @@ public class MenuTests : GameTest
 		try
 		{
 			StorageControl.SendJson();
-			using TcpClient client = listener.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10)).Result;
+			using TcpClient client = await listener.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10));
 			NetworkStream stream = client.GetStream();
 			string request = "";
 			byte[] buffer = new byte[4096];
