@@ -62,6 +62,8 @@ public class BallEnemyScript : MonoBehaviour
         lifeTime-=Time.deltaTime;
         if(lifeTime < 0) 
         {
+            // The fade starts once: no more updates until the object is destroyed.
+            enabled=false;
             Deactivate();
             transform.DOScale(.5f,.15f);
             SpriteRenderer renderer = GetComponent<SpriteRenderer>();
@@ -71,7 +73,7 @@ public class BallEnemyScript : MonoBehaviour
             // Destruction waits 0.2 s so the shrink and fade tweens can finish.
             Destroy(gameObject,.2f);
             // Teleport sound plays only when the ball is within 8 units.
-            if(Vector2.Distance(ball.transform.position,transform.position) < DISTANCE_THRESOLD_AUDIO)
+            if(ball != null && Vector2.Distance(ball.transform.position,transform.position) < DISTANCE_THRESOLD_AUDIO)
             {
                 MusicManager.getInstance().PlaySingle(MusicManager.getInstance().teleport);
             }

@@ -52,6 +52,7 @@ public class BallEnemySmall : MonoBehaviour {
 	}
 
 	void Disappear(){
+		if (isDisappearing) return;
 		DOTween.ToAlpha(() => spriteRenderer.color,
 			        color => spriteRenderer.color = color,
 			0f, 0.15f);

@@ -124,6 +124,7 @@ public class LevelControl : MonoBehaviour {
 		if (totalReset) {
 			foreach (GameObject g in coins){
 				g.SetActive(true);
+				g.GetComponent<CoinScript>().isCollected = false;
 			}
 
 		} else {

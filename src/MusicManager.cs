@@ -114,8 +114,7 @@ public class MusicManager : MonoBehaviour
             musicSource = GetComponent<AudioSource>();
         }
         musicSource.Stop();
-        // Random.Range on floats may return 1, which would index one past the end of levelMusics.
-        int i = (int)(Random.Range(0f, 1f) * levelMusics.Length);
+        int i = Random.Range(0, levelMusics.Length);
         musicSource.clip = levelMusics[i];
         musicSource.Play();
         // Cleared so the next PlayBackgroundMusic call switches back to the menu track.

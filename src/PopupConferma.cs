@@ -9,10 +9,12 @@ public class PopupConferma : MonoBehaviour
     {
         StorageControl.instance.ResetAllData();
         gameObject.SetActive(false);
+        Destroy(gameObject);
     }
 
     public void ButtonNo()
     {
         gameObject.SetActive(false);
+        Destroy(gameObject);
     }
 }

@@ -90,7 +90,7 @@ public class PopupManager : MonoBehaviour
 		}
 		else if (name == POPUP_CONFERMA_RESET)
 		{
-			// The reset confirmation is made each time and only deactivated on close.
+			// The reset confirmation is made each time and destroyed on close.
 			GameObject resetPopup =  Instantiate(Resources.Load<GameObject>("Prefabs/UI/" + POPUP_CONFERMA_RESET),
 				new Vector3(0f, 0f, 0f),
 				Quaternion.identity);

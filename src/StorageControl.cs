@@ -58,6 +58,7 @@ public class StorageControl : MonoBehaviour
             StreamReader sr = new StreamReader(destination);
             // Reads only the first line, which matches the single line SaveDataJson writes.
             string json = sr.ReadLine();
+            sr.Close();
             playerData = JsonUtility.FromJson<PlayerData>(json);
 
             // Reset so the first level request derives the number from the scene name.
@@ -65,7 +66,6 @@ public class StorageControl : MonoBehaviour
             
             Scenes.CheckTiers(playerData.GetStars());
             
-            sr.Close();
 
             // A save with no level entries gets level 1 unlocked, as in a new player.
             if (playerData.levelsData.Count == 0)

@@ -100,7 +100,7 @@ public class Store : MonoBehaviour
                 // The user should be given the product
                 StorageControl.instance.playerData.totalCoins += cashCoinsReward;
                 StorageControl.SaveData();
-                coinsTarget = actualCoins + cashCoinsReward;
+                coinsTarget += cashCoinsReward;
                 break;
         }
 
@@ -192,8 +192,8 @@ public class Store : MonoBehaviour
         playerData.totalShields = playerData.totalShields + shieldsReward;
         playerData.totalCoins -= shieldsPrice;
         StorageControl.SaveData();
-        coinsTarget = actualCoins - shieldsPrice;
-        shieldsTarget = actualShields + shieldsReward;
+        coinsTarget -= shieldsPrice;
+        shieldsTarget += shieldsReward;
 
         return true;
     }
@@ -231,8 +231,8 @@ public class Store : MonoBehaviour
         playerData.AddStars(starsReward);
         playerData.totalCoins -= starsPrice;
         StorageControl.SaveData();
-        coinsTarget = actualCoins - starsPrice;
-        starsTarget = actualStars + starsReward;
+        coinsTarget -= starsPrice;
+        starsTarget += starsReward;
 
         return true;
     }
@@ -241,7 +241,7 @@ public class Store : MonoBehaviour
     {
         StorageControl.instance.playerData.totalCoins += coinsVideoReward;
         StorageControl.SaveData();
-        coinsTarget = actualCoins + coinsVideoReward;
+        coinsTarget += coinsVideoReward;
     }
 
     public void RestorePurchases()

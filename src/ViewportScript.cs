@@ -24,7 +24,7 @@ public class ViewportScript : MonoBehaviour
             return;
         }
 
-        var width = (int) rect.rect.width / 4;
-        gridLayoutGroup.cellSize = new Vector2(width, width * 1.2f);
+        var width = (int) rect.rect.width / 6;
+        gridLayoutGroup.cellSize = new Vector2(width, width * 1.5f);
     }
 }

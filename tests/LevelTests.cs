@@ -429,9 +429,15 @@ public class LevelTests : GameTest
 		enemy.transform.position = at + new Vector3(-20, 0, 0);
 		HostScenes.Play(level, 1);
 		Assert.Equal(Resources.Load<Sprite>("Sprites/ballenemyoff"), enemy.GetComponent<SpriteRenderer>().sprite);
-		enemy.GetComponent<BallEnemyScript>().lifeTime = 0.05f;
+		enemy.transform.position = at + new Vector3(-2, 0, 0);
+		enemy.GetComponent<BallEnemyScript>().lifeTime = 0;
 		small.transform.position = at + new Vector3(0.1f, 0, 0);
+		HostScenes.Play(level, 1);
+		MusicManager music = MusicManager.getInstance();
+		Assert.Equal(music.teleport, music.fxSource.lastPlayed);
+		music.PlaySingle(music.coin);
 		HostScenes.Play(level, 20);
+		Assert.Equal(music.coin, music.fxSource.lastPlayed);
 		Assert.True(enemy == null && small == null);
 
 		GameObject mine = Piece<Mine>("mine", at + new Vector3(1, 0, 0), null, true);

@@ -109,7 +109,7 @@ public class MenuTests : GameTest
 		Assert.Equal(32, viewport.transform.childCount);
 		Assert.Equal(new Vector2(100, 150), viewport.GetComponent<GridLayoutGroup>().cellSize);
 		viewport.GetComponent<RectTransform>().sizeDelta = new Vector2(800, 800);
-		Assert.Equal(240f, viewport.GetComponent<GridLayoutGroup>().cellSize.y, 3);
+		Assert.Equal(new Vector2(133, 199.5f), viewport.GetComponent<GridLayoutGroup>().cellSize);
 
 		var items = new List<LevelItemRendererScript>();
 		for (GameObject g; (g = GameObject.Find("LevelButton(Clone)")) != null; g.SetActive(false)) items.Add(g.GetComponent<LevelItemRendererScript>());
