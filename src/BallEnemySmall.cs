@@ -65,7 +65,7 @@ public class BallEnemySmall : MonoBehaviour {
 
 	void OnCollisionEnter2D(Collision2D collision){
 		if (collision.gameObject.name == "ball") {
-			((BallControls)GameObject.Find("ball").GetComponent(typeof(BallControls))).hurt ();
+			GameObject.Find("ball").GetComponent<BallControls>().hurt();
 		}
 	}
 

@@ -36,7 +36,7 @@ public class CoinScript : MonoBehaviour {
 	void Start(){
 		startPosition = this.transform.position;
 		// Integer Range excludes the max, so offset is only -1 or 0.
-		offset = (float)UnityEngine.Random.Range (-1, 1);
+		offset = UnityEngine.Random.Range (-1, 1);
 	}
 
 	void Update(){

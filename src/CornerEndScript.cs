@@ -39,14 +39,14 @@ public class CornerEndScript : MonoBehaviour {
 		float newRampRadiusX = radius * startX;
 		float newRampRadiusY = radius * startY;
 
-		lastVertex.x = (float)rampRadius * Mathf.Cos((float)ConvertToRadians(angleStart)) + newRampRadiusX;
-		lastVertex.y = (float)rampRadius * Mathf.Sin((float)ConvertToRadians(angleStart)) + newRampRadiusY;
+		lastVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angleStart)) + newRampRadiusX;
+		lastVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angleStart)) + newRampRadiusY;
 
 		// The end angle is included when it lies a whole number of 15° steps from the start.
 		while (angle <= angleEnd)
 		{
-			newVertex.x = (float)rampRadius * Mathf.Cos((float)ConvertToRadians(angle)) + newRampRadiusX;
-			newVertex.y = (float)rampRadius * Mathf.Sin((float)ConvertToRadians(angle)) + newRampRadiusY;
+			newVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angle)) + newRampRadiusX;
+			newVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angle)) + newRampRadiusY;
 
 			points[pointIndex++] = new Vector2(newVertex.x, newVertex.y);
 

@@ -178,8 +178,8 @@ public class LevelControl : MonoBehaviour {
 	public static LevelControl GetInstance(){
 		// If no instance exists yet, the controller is created from a prefab.
 		if (control == null) {
-			control = ((GameObject) Instantiate(Resources.Load<GameObject>("Prefabs/LevelControl"), 
-			                                    new Vector3(0, 0, 0), Quaternion.identity)).GetComponent<LevelControl>();
+			control = Instantiate(Resources.Load<GameObject>("Prefabs/LevelControl"), 
+			                                    new Vector3(0, 0, 0), Quaternion.identity).GetComponent<LevelControl>();
 		}
 		return control;
 	}

@@ -19,7 +19,7 @@ public class LevelManager : MonoBehaviour {
 			}else{
 				data=null;
 			}
-			GameObject item = (GameObject) Instantiate(Resources.Load<GameObject>("Prefabs/UI/LevelButton"));
+			GameObject item = Instantiate(Resources.Load<GameObject>("Prefabs/UI/LevelButton"));
 			// Button numbers start at 1, not 0.
 			item.GetComponent<LevelItemRendererScript>().SetData (data, i+1);
 			item.transform.SetParent(viewPort.transform);

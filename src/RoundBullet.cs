@@ -6,7 +6,7 @@ public class RoundBullet : MonoBehaviour {
 	{
 	
 		if (collision.GetComponent<Collider2D> ().name == "ball") {
-			((BallControls)GameObject.Find("ball").GetComponent(typeof(BallControls))).hurt();
+			GameObject.Find("ball").GetComponent<BallControls>().hurt();
 		}
 
 		else if (collision.gameObject.tag == Constants.TRANSPARENT_BLOCK) {

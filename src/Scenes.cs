@@ -124,6 +124,6 @@ public class Scenes : MonoBehaviour
     /// </summary>
     public static int GetTier(int levelNumber)
     {
-        return Mathf.CeilToInt(((float)((levelNumber)) / TIER_LEVELS));
+        return Mathf.CeilToInt((float)levelNumber / TIER_LEVELS);
     }
 }

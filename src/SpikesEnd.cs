@@ -6,7 +6,7 @@ public class SpikesEnd : MonoBehaviour
     {
         if (collision.gameObject.name == "ball")
         {
-            ((BallControls)GameObject.Find("ball").GetComponent(typeof(BallControls))).hurt();
+            GameObject.Find("ball").GetComponent<BallControls>().hurt();
         }
     }
 }

@@ -8,7 +8,7 @@ public class SpikesScript : MonoBehaviour{
 	private void OnTriggerEnter2D (Collider2D collision){
 		// Only the object named "ball" is hurt, and other colliders are ignored.
 		if(collision.GetComponent<Collider2D>().name == "ball"){
-			 ((BallControls)GameObject.Find("ball").GetComponent(typeof(BallControls))).hurt();
+			 GameObject.Find("ball").GetComponent<BallControls>().hurt();
 		}
 	}
 }

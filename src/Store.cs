@@ -261,11 +261,11 @@ public class Store : MonoBehaviour
         {
             if (coinsTarget > actualCoins)
             {
-                actualCoins += (int)coinsIncrement;
+                actualCoins += coinsIncrement;
             }
             else
             {
-                actualCoins -= (int)coinsIncrement;
+                actualCoins -= coinsIncrement;
             }
             textCoins.text = "" + actualCoins;
         }

@@ -46,7 +46,7 @@ public class WheelEnemy : MonoBehaviour
     {
         if (collision.collider.name == "ball")
         {
-            ((BallControls)GameObject.Find("ball").GetComponent(typeof(BallControls))).hurt();
+            GameObject.Find("ball").GetComponent<BallControls>().hurt();
         }
     }
 
