@@ -28,19 +28,12 @@ public class CornerEndScript : MonoBehaviour {
 
 		double angle = angleStart;
 
-		Vector2 lastVertex = new Vector2();
-		lastVertex.x = 0;
-		lastVertex.y = 0;
-
 		Vector2 newVertex = new Vector2();
 
 		// The arc centre is half the radius times startX/startY; defaults give (-1.5, 3).
 		float radius = rampRadius / 2;
 		float newRampRadiusX = radius * startX;
 		float newRampRadiusY = radius * startY;
-
-		lastVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angleStart)) + newRampRadiusX;
-		lastVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angleStart)) + newRampRadiusY;
 
 		// The end angle is included when it lies a whole number of 15° steps from the start.
 		while (angle <= angleEnd)
@@ -49,9 +42,6 @@ public class CornerEndScript : MonoBehaviour {
 			newVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angle)) + newRampRadiusY;
 
 			points[pointIndex++] = new Vector2(newVertex.x, newVertex.y);
-
-			lastVertex.x = newVertex.x;
-			lastVertex.y = newVertex.y;
 
 			angle += ANGLE_STEP;
 		}

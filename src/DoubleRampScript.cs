@@ -31,10 +31,6 @@ public class DoubleRampScript : MonoBehaviour {
 
 		double angle = angleStart;
 
-		Vector2 lastVertex = new Vector2();
-		lastVertex.x = 0;
-		lastVertex.y = 0;
-
 		Vector2 newVertex = new Vector2();
 		float radius = rampRadius / 2;
 
@@ -45,9 +41,6 @@ public class DoubleRampScript : MonoBehaviour {
 		// The arc centre is offset by half the radius times startX/startY.
 		float newRampRadiusX = radius * startX;
 		float newRampRadiusY = radius * startY;
-
-		lastVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angleStart)) + newRampRadiusX;
-		lastVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angleStart)) + newRampRadiusY;
 
 		while (angle <= angleEnd)
 		{

@@ -19,33 +19,30 @@ public class PanelRating : MonoBehaviour
 	/// </summary>
 	public void rating1()
 	{
-		string ratingEvent = Constants.LEVEL_RATING;
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		parameters.Add(Constants.RATING_LEVEL_NUMBER, LevelControl.GetInstance().levelData.levelNumber);
 		parameters.Add(Constants.RATING, 1);
-		UnityEngine.Analytics.Analytics.CustomEvent(ratingEvent,
+		UnityEngine.Analytics.Analytics.CustomEvent(Constants.LEVEL_RATING,
 			parameters);
 		
 		nascondiTutti();
 	}
 	public void rating2()
 	{
-		string ratingEvent = Constants.LEVEL_RATING;
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		parameters.Add(Constants.RATING_LEVEL_NUMBER, LevelControl.GetInstance().levelData.levelNumber);
 		parameters.Add(Constants.RATING, 2);
-		UnityEngine.Analytics.Analytics.CustomEvent(ratingEvent,
+		UnityEngine.Analytics.Analytics.CustomEvent(Constants.LEVEL_RATING,
 			parameters);
 		
 		nascondiTutti();
 	}
 	public void rating3()
 	{
-		string ratingEvent = Constants.LEVEL_RATING;
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		parameters.Add(Constants.RATING_LEVEL_NUMBER, LevelControl.GetInstance().levelData.levelNumber);
 		parameters.Add(Constants.RATING, 3);
-		UnityEngine.Analytics.Analytics.CustomEvent(ratingEvent,parameters);
+		UnityEngine.Analytics.Analytics.CustomEvent(Constants.LEVEL_RATING,parameters);
 		
 		nascondiTutti();
 	}

@@ -48,8 +48,7 @@ public class PlayerData
                 return new LevelData();
             }
             
-            int value = int.Parse(sceneName.Substring(Scenes.LEVEL.Length));
-            playingLevel = value;
+            playingLevel = int.Parse(sceneName.Substring(Scenes.LEVEL.Length));
         }
         // Returns a copy with coins reset so a run counts only the coins collected this time.
         LevelData levelData = GetLevelData(playingLevel - 1).Clone();

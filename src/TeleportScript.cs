@@ -25,7 +25,7 @@ public class TeleportScript : MonoBehaviour {
 			timer -= Time.deltaTime;
 			if (timer < 0){
 				timer = CREATION_TIME;	
-				GameObject ballenemy = (GameObject) Instantiate(Resources.Load<GameObject>("Prefabs/ballenemy"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
+				Instantiate(Resources.Load<GameObject>("Prefabs/ballenemy"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
 				MusicManager.getInstance().PlaySingle(MusicManager.getInstance().teleport);
 			}
 		}else{
