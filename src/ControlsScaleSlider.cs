@@ -30,7 +30,7 @@ public class ControlsScaleSlider : MonoBehaviour
 		alphaString = LocalizationManager.GetInstance ().GetLocalizedValue("transparency");
 
 		// Rounded to two decimals so the label, slider and saved value agree.
-		actualScaleValue = Round (PlayerPrefs.GetFloat ("CONTROLS_SCALE", 1.0f));
+		actualScaleValue = Round (PlayerPrefs.GetFloat (Constants.CONTROLS_SCALE, Constants.CONTROLS_SCALE_DEFAULT));
 
 		// Localized strings replace the defaults, and ": " is appended after them.
 		textScale.text = scaleString +
@@ -38,7 +38,7 @@ public class ControlsScaleSlider : MonoBehaviour
 		sliderScale.value = actualScaleValue;
 
 		// Stored value is transparency, so 0 means fully opaque.
-		actualAlphaValue = Round (PlayerPrefs.GetFloat ("CONTROLS_ALPHA", 0.0f));
+		actualAlphaValue = Round (PlayerPrefs.GetFloat (Constants.CONTROLS_ALPHA, Constants.CONTROLS_ALPHA_DEFAULT));
 
 		textAlpha.text = alphaString +
 		": " + actualAlphaValue.ToString ("F1");
@@ -70,8 +70,8 @@ public class ControlsScaleSlider : MonoBehaviour
 
 	public void Back (){
 		// Values are written only when leaving through Back.
-		PlayerPrefs.SetFloat ("CONTROLS_SCALE", actualScaleValue);
-		PlayerPrefs.SetFloat ("CONTROLS_ALPHA", actualAlphaValue);
+		PlayerPrefs.SetFloat (Constants.CONTROLS_SCALE, actualScaleValue);
+		PlayerPrefs.SetFloat (Constants.CONTROLS_ALPHA, actualAlphaValue);
 
 		SceneManager.LoadScene ("Settings");
 	}

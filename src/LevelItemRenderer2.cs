@@ -41,7 +41,7 @@ public class LevelItemRenderer2 : MonoBehaviour {
 		}
 
 		// Levels past 32 hide the item.
-		transform.gameObject.SetActive (levelNumber <= 32);
+		transform.gameObject.SetActive (levelNumber <= Scenes.TOTAL_LEVEL_NUMBER);
 		levelText.text = ""+levelNumber;
 
 		// Items in tiers above unlockedTiers show the lock and ignore clicks.

@@ -12,7 +12,7 @@ public class LevelManager : MonoBehaviour {
 		levelsData = playerControl.playerData.levelsData;
 		GameObject viewPort =  GameObject.Find("Viewport");
 		// There are always 32 buttons, and with 5 saved levels the other 27 get null data.
-		for (int i=0; i<32;i++){
+		for (int i=0; i<Scenes.TOTAL_LEVEL_NUMBER;i++){
 			LevelData data;
 			if (i< levelsData.Count){
 				data = levelsData[i];

@@ -30,8 +30,8 @@ public class LevelManager2 : MonoBehaviour
 
         // Zero-based tier of the furthest active level, which opens as the first page.
         actualTier = Scenes.GetTier(actualLevel) - 1;
-        tiersTotalNumber = Scenes.GetTier(32);
-        tierLevelsNumber = 8;
+        tiersTotalNumber = Scenes.GetTier(Scenes.TOTAL_LEVEL_NUMBER);
+        tierLevelsNumber = Scenes.TIER_LEVELS;
         levelsData = playerData.levelsData;
 
         if (actualTier + 1 > Scenes.unlockedTiers && isPopupMoreStars)

@@ -81,7 +81,7 @@ public class PlayerData
 
     public void LoadLevel(int level)
     {
-        if (level > 32)
+        if (level > Scenes.TOTAL_LEVEL_NUMBER)
         {
             SceneManager.LoadScene("MainMenu");
         }
@@ -98,7 +98,7 @@ public class PlayerData
         // levels changes nothing.
         if (playingLevel >= activeLevels)
         {
-            if (playingLevel + 1 <= 32)
+            if (playingLevel + 1 <= Scenes.TOTAL_LEVEL_NUMBER)
             {
                 // playingLevel is one-based, so this index refers to the next level.
                 LevelData l = GetLevelData(playingLevel);

@@ -21,8 +21,8 @@ public class TouchOverlayScript : MonoBehaviour
     {
         ball = GameObject.Find("ball").GetComponent<BallControls>();
 
-        controlsScale = PlayerPrefs.GetFloat("CONTROLS_SCALE", 1);
-        controlsAlpha = 1 - PlayerPrefs.GetFloat("CONTROLS_ALPHA", 0);
+        controlsScale = PlayerPrefs.GetFloat(Constants.CONTROLS_SCALE, Constants.CONTROLS_SCALE_DEFAULT);
+        controlsAlpha = 1 - PlayerPrefs.GetFloat(Constants.CONTROLS_ALPHA, Constants.CONTROLS_ALPHA_DEFAULT);
 
         leftWidth = leftWidth * controlsScale;
         rightWidth = rightWidth * controlsScale;

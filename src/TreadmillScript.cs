@@ -23,7 +23,7 @@ public class TreadmillScript : MonoBehaviour {
 		
 		// Force applies only when the object's centre is at least 0.19 above transform y plus half
 		// the box height, so side or underside contact is ignored.
-		if (MarginY - .19f >= transform.position.y + heightBumper/2){
+		if (MarginY - Constants.PLAYER_RADIUS >= transform.position.y + heightBumper/2){
 			if(isLeft)
 				collision.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.left * force );
 			else 
