@@ -9,7 +9,7 @@ public class CameraScript : MonoBehaviour
     public PhysicsMaterial2D material;
     public bool isShake;
     public bool isShaking;
-    public bool isFolloWing = true;
+    public bool isFollowing = true;
     private float minZoomSpeed = 20f;
     private float maxZoomSpeed = 40f;
     private float multiplier = .3f;
@@ -37,7 +37,7 @@ public class CameraScript : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        if(!isFolloWing) return;
+        if(!isFollowing) return;
         if (!isShake && !isShaking)
         {
             // code to follow the target without shake
@@ -69,7 +69,7 @@ public class CameraScript : MonoBehaviour
 
 	public void Follow(bool enabled) 
 	{
-		isFolloWing=enabled;
+		isFollowing=enabled;
 	}
 
     void OnCompleteShake()

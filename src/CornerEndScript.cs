@@ -32,14 +32,14 @@ public class CornerEndScript : MonoBehaviour {
 
 		// The arc centre is half the radius times startX/startY; defaults give (-1.5, 3).
 		float radius = rampRadius / 2;
-		float newRampRadiusX = radius * startX;
-		float newRampRadiusY = radius * startY;
+		float centerX = radius * startX;
+		float centerY = radius * startY;
 
 		// The end angle is included when it lies a whole number of 15° steps from the start.
 		while (angle <= angleEnd)
 		{
-			newVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angle)) + newRampRadiusX;
-			newVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angle)) + newRampRadiusY;
+			newVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angle)) + centerX;
+			newVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angle)) + centerY;
 
 			points[pointIndex++] = new Vector2(newVertex.x, newVertex.y);
 

@@ -39,13 +39,13 @@ public class DoubleRampScript : MonoBehaviour {
 		points[pointIndex++] = new Vector2(oppositeX * radius, oppositeY * radius);
 
 		// The arc centre is offset by half the radius times startX/startY.
-		float newRampRadiusX = radius * startX;
-		float newRampRadiusY = radius * startY;
+		float centerX = radius * startX;
+		float centerY = radius * startY;
 
 		while (angle <= angleEnd)
 		{
-			newVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angle)) + newRampRadiusX;
-			newVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angle)) + newRampRadiusY;
+			newVertex.x = rampRadius * Mathf.Cos((float)ConvertToRadians(angle)) + centerX;
+			newVertex.y = rampRadius * Mathf.Sin((float)ConvertToRadians(angle)) + centerY;
 
 			points[pointIndex++] = new Vector2(newVertex.x, newVertex.y);
 

@@ -14,11 +14,11 @@ public class InfoScript : MonoBehaviour {
 	void Start () {
 	
 		// Needs objects tagged infotext and infoimage; if either is missing, this line throws.
-		GameObject text = GameObject.FindWithTag("infotext");
-		infoText = text.GetComponent<Text>();
+		GameObject taggedObject = GameObject.FindWithTag("infotext");
+		infoText = taggedObject.GetComponent<Text>();
 
-		text = GameObject.FindWithTag("infoimage");
-		infoImage = text.GetComponent<Image>();
+		taggedObject = GameObject.FindWithTag("infoimage");
+		infoImage = taggedObject.GetComponent<Image>();
 	}
 
 	void OnTriggerEnter2D( Collider2D collision )

@@ -112,8 +112,8 @@ public class LevelControl : MonoBehaviour {
 		}
 
 		GameObject[] mines = GameObject.FindGameObjectsWithTag(Constants.MINE);
-		foreach (GameObject w in mines) {
-			w.GetComponent<Mine>().Reset();
+		foreach (GameObject m in mines) {
+			m.GetComponent<Mine>().Reset();
 		}
 		
 

@@ -66,17 +66,17 @@ public class Mine : MonoBehaviour {
 	}
 	
 	private void Explode(){	
-		GameObject p1 = GameObject.Find("ball");
+		GameObject ball = GameObject.Find("ball");
 		
 		
-		if (Vector2.Distance (p1.transform.position, transform.position) < EXPLODE_DISTANCE) {
-			Vector2 dir = new Vector2 (p1.transform.position.x - transform.position.x, p1.transform.position.y - transform.position.y);
+		if (Vector2.Distance (ball.transform.position, transform.position) < EXPLODE_DISTANCE) {
+			Vector2 dir = new Vector2 (ball.transform.position.x - transform.position.x, ball.transform.position.y - transform.position.y);
 			// Unnormalized, so the push grows with distance: at 1 unit the force is 2000.
 			dir = dir * explosionForce; 
 			
-			p1.GetComponent<Rigidbody2D> ().AddForce (dir);
+			ball.GetComponent<Rigidbody2D> ().AddForce (dir);
 			
-			p1.GetComponent<BallControls> ().hurt ();
+			ball.GetComponent<BallControls> ().hurt ();
 		}
 		
 		spriteRenderer.sprite = null;

@@ -18,10 +18,10 @@ public class TeleportScript : MonoBehaviour {
 		}
 		
 		
-		float dstnc = Vector2.Distance(ball.transform.position, transform.position);
+		float distance = Vector2.Distance(ball.transform.position, transform.position);
 		// While the ball is within 18 units, an enemy spawns every 2 seconds, and leaving the
 		// range restarts the countdown.
-		if(dstnc < DISTANCE_THRESOLD) {
+		if(distance < DISTANCE_THRESOLD) {
 			timer -= Time.deltaTime;
 			if (timer < 0){
 				timer = CREATION_TIME;	

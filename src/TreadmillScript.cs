@@ -16,14 +16,14 @@ public class TreadmillScript : MonoBehaviour {
 			force = othersForce;
 		}
 
-		float MarginY = collision.gameObject.transform.position.y;
+		float otherY = collision.gameObject.transform.position.y;
 
 		// This cast assumes the collider is a BoxCollider2D.
-		float heightBumper = ((BoxCollider2D)GetComponent<Collider2D>()).size.y;
+		float treadmillHeight = ((BoxCollider2D)GetComponent<Collider2D>()).size.y;
 		
 		// Force applies only when the object's centre is at least 0.19 above transform y plus half
 		// the box height, so side or underside contact is ignored.
-		if (MarginY - Constants.PLAYER_RADIUS >= transform.position.y + heightBumper/2){
+		if (otherY - Constants.PLAYER_RADIUS >= transform.position.y + treadmillHeight/2){
 			if(isLeft)
 				collision.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.left * force );
 			else 
