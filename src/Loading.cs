@@ -20,6 +20,6 @@ public class Loading : MonoBehaviour {
 		while (!LocalizationManager.GetInstance().GetIsReady()){
 			yield return null;
 		}
-		UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
+		SceneManager.LoadScene("MainMenu");
 	}
 }

@@ -42,7 +42,7 @@ public class SmallTeleport : MonoBehaviour
                 }
                 if (time > ballInterval)
                 {
-                    GameObject ball = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/ballenemysmall"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
+                    GameObject ball = Instantiate(Resources.Load<GameObject>("Prefabs/ballenemysmall"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
                     ball.GetComponent<BallEnemySmall>().target = otherTeleport;
                     castedBalls++;
                     MusicManager.getInstance().PlaySingle(MusicManager.getInstance().ballenemysmall);

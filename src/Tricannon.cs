@@ -50,7 +50,7 @@ public class Tricannon : MonoBehaviour
         angle %= 360;
         startX = transform.position.x + bulletStartDistance * Mathf.Cos(angle * Mathf.Deg2Rad);
         startY = transform.position.y + bulletStartDistance * Mathf.Sin(angle * Mathf.Deg2Rad);
-        GameObject bullet = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/roundbullet"), new Vector3(startX, startY, 0), Quaternion.identity);
+        GameObject bullet = Instantiate(Resources.Load<GameObject>("Prefabs/roundbullet"), new Vector3(startX, startY, 0), Quaternion.identity);
 
         Rigidbody2D rigidbody = bullet.GetComponent<Rigidbody2D>();
         rigidbody.velocity = new Vector2((bullet.transform.position.x - transform.position.x) * bulletSpeed, (bullet.transform.position.y - transform.position.y) * bulletSpeed);
